@@ -1,0 +1,16 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class PCount : MonoBehaviour
+{
+	public int PlayerCount;
+
+	public virtual void Update()
+	{
+		PlayerCount = UnityEngine.GameObject.FindGameObjectsWithTag("Player").Length;
+		// For example "Players: 3/4". The "/4" is fixed text.
+		this.guiText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Players: ", PlayerCount), "/4");
+	}
+}
