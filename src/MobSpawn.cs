@@ -59,6 +59,12 @@ public class MobSpawn : MonoBehaviour
 			}
 		}
 		// Starts itself again, so waves repeat every 7 seconds.
-		yield return StartCoroutine("Do");
+		StartCoroutine("Do");
+	}
+
+	public virtual void OnDisconnectedFromServer()
+	{
+		// Hosting again starts new waves.
+		StopAllCoroutines();
 	}
 }

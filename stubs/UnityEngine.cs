@@ -219,6 +219,12 @@ public class MonoBehaviour : Behaviour
 	{
 		return new Coroutine((IEnumerator)GetType().GetMethod(methodName).Invoke(this, null));
 	}
+
+	// A script's coroutines are iterators nested in its class.
+	public void StopAllCoroutines()
+	{
+		Engine.routines.ForEach(r => r.done |= r.routine.GetType().DeclaringType == GetType());
+	}
 }
 
 public class Camera : Behaviour
@@ -324,6 +330,7 @@ public static class Network
 	{
 		peerType = NetworkPeerType.Disconnected;
 		Console.WriteLine("disconnected");
+		Engine.Send("OnDisconnectedFromServer");
 	}
 
 	// Places a copy of the prefab in the scene.

@@ -65,12 +65,6 @@ public class GameTests
 	}
 
 	[Fact]
-	public void HostServerUsesServerPort()
-	{
-		Assert.Contains("server started on port 30000 for 32 connections", Play("Host Server"));
-	}
-
-	[Fact]
 	public void JoinConnectsToTheTypedAddressCutAt40()
 	{
 		string[] lines = Play("Join Server", "type " + string.Concat(Enumerable.Repeat("localhost", 5)), "type localhost", "Connect");
@@ -80,30 +74,24 @@ public class GameTests
 	}
 
 	[Fact]
-	public void DisconnectBringsTheMenuBack()
-	{
-		string[] lines = Play("Host Server", "Disconnect", "wait 0.1");
-		Assert.Contains("disconnected", lines);
-		Assert.StartsWith("[Host Server]", lines.Last());
-		MainMenu menu = Find<MainMenu>();
-		Assert.True(menu.Title.enabled && menu.camera.enabled);
-		Assert.Equal(0.2f, menu.audio.volume);
-	}
-
-	[Fact]
 	public void ExitReadsNoMoreLines()
 	{
 		Assert.Equal(2, Play("Back", "Exit", "Tank").Length);
 	}
 
 	[Fact]
-	public void BackdropPansWhileDisconnectedAndSnapsBackPast320()
+	public void DisconnectBringsBackTheMenuAndItsBackdropPanningPast320()
 	{
-		string[] lines = Play("wait 10", "Join Server", "Connect", "wait 0.1", "Disconnect", "wait 47", "wait 1");
+		string[] lines = Play("wait 10", "Host Server", "wait 0.1", "Disconnect", "wait 47", "wait 1");
 		Assert.Contains("| x 245.0 |", lines[0]);
-		Assert.Contains("| x 225.0 |", lines[4]);
-		Assert.Contains("| x 319.0 |", lines[7]);
-		Assert.Matches(@"\| x 22[56]\.\d \|", lines[8]);
+		Assert.Equal("server started on port 30000 for 32 connections", lines[1]);
+		Assert.Contains("| x 225.0 |", lines[6]);
+		Assert.Contains("| x 319.0 |", lines[9]);
+		// The goblin waves stopped with the server.
+		Assert.Matches(@"^\[Host Server\].*\| x 22[56]\.\d \| goblins 3$", lines[10]);
+		MainMenu menu = Find<MainMenu>();
+		Assert.True(menu.Title.enabled && menu.camera.enabled);
+		Assert.Equal(0.2f, menu.audio.volume);
 	}
 
 	[Fact]
@@ -116,6 +104,7 @@ public class GameTests
 		Assert.All(placed, (p, i) => Assert.True(Within(p, 101, 193, -47, -9) || i > 2 && Within(p, 157, 195, -141, -55), p));
 		Assert.InRange(placed.Length, 15, 16);
 		Assert.EndsWith("| goblins " + placed.Length, lines.Last());
+		Assert.Single(Engine.routines, r => !r.done);
 	}
 
 	[Fact]
