@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -11,6 +10,6 @@ public class PCount : MonoBehaviour
 	{
 		PlayerCount = UnityEngine.GameObject.FindGameObjectsWithTag("Player").Length;
 		// For example "Players: 3/4". The "/4" is fixed text.
-		this.guiText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Players: ", PlayerCount), "/4");
+		this.guiText.text = "Players: " + PlayerCount + "/4";
 	}
 }
