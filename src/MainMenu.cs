@@ -123,7 +123,7 @@ public class MainMenu : MonoBehaviour
 						if (GUI.Button(new Rect(200f, 270f, 400f, 20f), "Singleplayer"))
 						{
 							// Singleplayer is a local server on fixed port 30001, not ServerPort.
-							Network.InitializeServer(32, UnityBuiltins.parseInt(30001), false);
+							Network.InitializeServer(32, 30001, false);
 							Title.enabled = false;
 							this.camera.enabled = false;
 						}
