@@ -170,9 +170,8 @@ public class MainMenu : MonoBehaviour
 			// seconds, then it snaps back to 225.
 			if (this.transform.position.x <= 320f)
 			{
-				float x = this.transform.position.x + Time.deltaTime * 2;
 				Vector3 vector = this.transform.position;
-				vector.x = x;
+				vector.x += Time.deltaTime * 2;
 				this.transform.position = vector;
 			}
 			else
