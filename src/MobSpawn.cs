@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
 
@@ -37,9 +36,9 @@ public class MobSpawn : MonoBehaviour
 	public virtual void Update()
 	{
 		// Counts are refreshed every frame. Do reads GoblinCount.
-		GoblinCount = UnityEngine.GameObject.FindGameObjectsWithTag("Goblin").Length;
-		DarkKnightCount = UnityEngine.GameObject.FindGameObjectsWithTag("Darkknight").Length;
-		BossCount = UnityEngine.GameObject.FindGameObjectsWithTag("Boss_1").Length;
+		GoblinCount = GameObject.FindGameObjectsWithTag("Goblin").Length;
+		DarkKnightCount = GameObject.FindGameObjectsWithTag("Darkknight").Length;
+		BossCount = GameObject.FindGameObjectsWithTag("Boss_1").Length;
 	}
 
 	[RPC]

@@ -8,7 +8,7 @@ public class PCount : MonoBehaviour
 
 	public virtual void Update()
 	{
-		PlayerCount = UnityEngine.GameObject.FindGameObjectsWithTag("Player").Length;
+		PlayerCount = GameObject.FindGameObjectsWithTag("Player").Length;
 		// For example "Players: 3/4". The "/4" is fixed text.
 		this.guiText.text = "Players: " + PlayerCount + "/4";
 	}
